@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Variables : MonoBehaviour
+{
+
+	public static bool endless;
+
+	public static int DifficultyMin;
+
+	public static int DifficultyMax;
+
+	public static int lives;
+
+}
