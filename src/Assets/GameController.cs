@@ -34,6 +34,7 @@ public class GameController : MonoBehaviour {
 		transform.position = fieldTrans.position - new Vector3 (0, 0, CamDist);
 		GenerateShape ();
 		shape = GameObject.Find ("ShapeList");
+		PrevUpdateTime = Time.time;
 	}
 
 	public void GenerateShape()
