@@ -51,7 +51,7 @@ public static class Host
 		text.gameObject.AddComponent<score> ();
 	}
 
-	// a button in a menu; "X [N]" in the game: the mouse held at X for N fixed steps
+	// a button in a menu; "X [N]" in the game: the mouse moved X in each of N frames, then a frame that shows the turn
 	public static string Play (string line)
 	{
 		var menu = GameObject.Find ("Menu");
@@ -66,11 +66,12 @@ public static class Host
 		var words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
 		int steps = 1;
 		if (words.Length is 0 or > 2 || !float.TryParse (words[0], out float x) || words.Length == 2 && !int.TryParse (words[1], out steps))
-			return "usage: X [N], the mouse moved X along \"Mouse X\" for N steps of 0.02 s";
+			return "usage: X [N], the mouse moved X along \"Mouse X\" in each of N frames of 0.02 s";
 		Input.axes["Mouse X"] = x;
 		for (int i = 0; i < steps; i++)
 			Application.Step ();
 		Input.axes["Mouse X"] = 0;
+		Application.Step ();
 		return Screen ();
 	}
 

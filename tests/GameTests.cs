@@ -64,6 +64,16 @@ public class GameTests
 		Assert.Equal ("1", GameObject.Find ("Score").GetComponent<Text> ().text);
 		Host.Play ("30");
 		Assert.Equal (359, Mathf.RoundToInt (shapeList.eulerAngles.z));
+		// the same moves turn it as far at any frame rate
+		foreach (float frame in new[] { 0.01f, 0.04f }) {
+			StartGame ("StartGame");
+			float angle = shapeList.eulerAngles.z;
+			Input.axes["Mouse X"] = 0.5f;
+			for (int i = 0; i < 4; i++)
+				Application.Step (frame);
+			Host.Play ("0");
+			Assert.Equal (angle - 4, shapeList.eulerAngles.z, 2);
+		}
 	}
 
 	[Fact]
@@ -111,11 +121,11 @@ public class GameTests
 		Assert.InRange (Colour ().g, 0.01f, 0.99f);
 		foreach (var end in new[] { new Color (0, 1, 1, 1), new Color (1, 0, 0, 1), new Color (0, 0, 1, 1), new Color (0, 1, 1, 1) }) {
 			field.GetComponent<ColourChange> ().count = 1;
-			Host.Play ("0");
+			Application.Step ();
 			Assert.Equal (end, Colour ());
 		}
 		float distance = game.CamDist;
-		Host.Play ("0");
+		Application.Step ();
 		Assert.Equal (-distance, GameObject.Find ("Main Camera").transform.position.z);
 		Assert.NotEqual (distance, game.CamDist);
 	}

@@ -5,14 +5,22 @@ public class CameraMovementScript : MonoBehaviour
 	public Transform generateObject;
 	public float rotateSpeed = 100.0F;
 	public bool locked = false;
+	float mouseMoved = 0;
+
+	// the mouse moves once a frame; its moves since the last fixed step turn the shape in it
+	void Update ()
+	{
+		mouseMoved += Input.GetAxis ("Mouse X");
+	}
 
 	void FixedUpdate ()
 	{
 		
 		if (!locked) {
-			float movemouseHor = Input.GetAxis ("Mouse X") * rotateSpeed;
+			float movemouseHor = mouseMoved * rotateSpeed;
 			generateObject.Rotate (new Vector3 (0, 0, -movemouseHor * Time.deltaTime));
 		}
+		mouseMoved = 0;
 		GameObject.Find ("Main Camera").GetComponent<RaycastScript> ().checkLock ();
 	}
 }

@@ -194,7 +194,8 @@ public static class Input
 public static class Time
 {
 	public static float time { get; internal set; }
-	public static float deltaTime => 0.02f;
+	public static float deltaTime { get; internal set; }
+	public const float fixedDeltaTime = 0.02f;
 }
 
 public static class Debug
@@ -205,6 +206,7 @@ public static class Debug
 public static class Application
 {
 	static string levelToLoad;
+	static float fixedTime;
 	// the host's: builds the named scene
 	public static Action<string> loader;
 	public static string loadedLevelName { get; private set; }
@@ -213,8 +215,8 @@ public static class Application
 	public static void LoadLevel (string name) => levelToLoad = name;
 	public static void Quit () => isPlaying = false;
 
-	// One fixed step of the player loop; a level asked for during it is loaded at its end.
-	public static void Step ()
+	// One frame of the player loop, after the fixed steps due by its start; a level asked for during it is loaded at its end.
+	public static void Step (float frame = Time.fixedDeltaTime)
 	{
 		var behaviours = GameObject.scene.SelectMany (g => g.GetComponents<MonoBehaviour> ()).ToArray ();
 		foreach (var b in behaviours) {
@@ -222,11 +224,14 @@ public static class Application
 				Call (b, "Start");
 			b.started = true;
 		}
-		foreach (var b in behaviours)
-			Call (b, "FixedUpdate");
+		Time.deltaTime = Time.fixedDeltaTime;
+		for (; fixedTime < Time.time + Time.fixedDeltaTime / 2; fixedTime += Time.fixedDeltaTime)
+			foreach (var b in behaviours)
+				Call (b, "FixedUpdate");
+		Time.deltaTime = frame;
 		foreach (var b in behaviours)
 			Call (b, "Update");
-		Time.time += Time.deltaTime;
+		Time.time += frame;
 		if (levelToLoad == null)
 			return;
 		GameObject.scene.Clear ();
