@@ -8,8 +8,8 @@ public class GameController : MonoBehaviour {
 	public Transform fieldTrans;
 	public GameObject MCamera;
 
+	List<Vector3> OutlinePoints	= new List<Vector3>();
 	List<Vector3> ShapePoints	= new List<Vector3>();
-	List<Vector3> ShapePoints2	= new List<Vector3>();
 	List<GameObject> TargetShape = new List<GameObject>(); 
 	List<GameObject> ObjShape  = new List<GameObject>(); 
 
@@ -46,55 +46,55 @@ public class GameController : MonoBehaviour {
 
 			float rad = Random.Range (RadiusMin, RadiusMax);
 			angle += 360f / Sides;
-			ShapePoints.Add (fieldTrans.position + new Vector3 (rad * Mathf.Cos (Mathf.Deg2Rad * angle), rad * Mathf.Sin (Mathf.Deg2Rad * angle), 0.049f));
-			ShapePoints2.Add (fieldTrans.position + new Vector3 (rad * Mathf.Cos (Mathf.Deg2Rad * angle), rad * Mathf.Sin (Mathf.Deg2Rad * angle), -1f));
+			OutlinePoints.Add (fieldTrans.position + new Vector3 (rad * Mathf.Cos (Mathf.Deg2Rad * angle), rad * Mathf.Sin (Mathf.Deg2Rad * angle), 0.049f));
+			ShapePoints.Add (fieldTrans.position + new Vector3 (rad * Mathf.Cos (Mathf.Deg2Rad * angle), rad * Mathf.Sin (Mathf.Deg2Rad * angle), -1f));
 
 		}
 
 		for (int x = 0; x < Sides; x++)
 		{
-			GameObject o = GameObject.CreatePrimitive (PrimitiveType.Cube);
-			o.GetComponent<Renderer>().material.color = new Color (0, 0, 0, 0);
-			if (x == ShapePoints.Count - 1)
+			GameObject outlineSide = GameObject.CreatePrimitive (PrimitiveType.Cube);
+			outlineSide.GetComponent<Renderer>().material.color = new Color (0, 0, 0, 0);
+			if (x == OutlinePoints.Count - 1)
 			{
-				o.transform.position = Vector3.Lerp (ShapePoints [x], ShapePoints [0], 0.5f);
-				o.transform.LookAt (ShapePoints [0]);
-				o.transform.localScale = new Vector3 (0.1f, 0.025f, (ShapePoints [x] - ShapePoints [0]).magnitude);
+				outlineSide.transform.position = Vector3.Lerp (OutlinePoints [x], OutlinePoints [0], 0.5f);
+				outlineSide.transform.LookAt (OutlinePoints [0]);
+				outlineSide.transform.localScale = new Vector3 (0.1f, 0.025f, (OutlinePoints [x] - OutlinePoints [0]).magnitude);
 			}
 			else
 			{
-				o.transform.position = Vector3.Lerp (ShapePoints [x], ShapePoints [x + 1], 0.5f);
-				o.transform.LookAt (ShapePoints [x + 1]);
-				o.transform.localScale = new Vector3 (0.1f, 0.025f, (ShapePoints [x] - ShapePoints [x + 1]).magnitude);
+				outlineSide.transform.position = Vector3.Lerp (OutlinePoints [x], OutlinePoints [x + 1], 0.5f);
+				outlineSide.transform.LookAt (OutlinePoints [x + 1]);
+				outlineSide.transform.localScale = new Vector3 (0.1f, 0.025f, (OutlinePoints [x] - OutlinePoints [x + 1]).magnitude);
 			}
-			GameObject Car = GameObject.CreatePrimitive (PrimitiveType.Cube);
-			if (x == ShapePoints.Count - 1)
+			GameObject shapeSide = GameObject.CreatePrimitive (PrimitiveType.Cube);
+			if (x == OutlinePoints.Count - 1)
 			{
-				Car.transform.position = Vector3.Lerp (ShapePoints2 [x], ShapePoints2 [0], 0.5f);
-				Car.transform.LookAt (ShapePoints2 [0]);
-				Car.transform.localScale = new Vector3 (2, 0, (ShapePoints2 [x] - ShapePoints2 [0]).magnitude);
+				shapeSide.transform.position = Vector3.Lerp (ShapePoints [x], ShapePoints [0], 0.5f);
+				shapeSide.transform.LookAt (ShapePoints [0]);
+				shapeSide.transform.localScale = new Vector3 (2, 0, (ShapePoints [x] - ShapePoints [0]).magnitude);
 			}
 			else
 			{
-				Car.transform.position = Vector3.Lerp (ShapePoints2 [x], ShapePoints2 [x + 1], 0.5f);
-				Car.transform.LookAt (ShapePoints2 [x + 1]);
-				Car.transform.localScale = new Vector3 (2, 0, (ShapePoints2 [x] - ShapePoints2 [x + 1]).magnitude);
+				shapeSide.transform.position = Vector3.Lerp (ShapePoints [x], ShapePoints [x + 1], 0.5f);
+				shapeSide.transform.LookAt (ShapePoints [x + 1]);
+				shapeSide.transform.localScale = new Vector3 (2, 0, (ShapePoints [x] - ShapePoints [x + 1]).magnitude);
 			}
 
-			o.GetComponent<Renderer>().material.color = new Color (0, 0, 0, 0);
-			Car.GetComponent<Renderer>().material.color = new Color (1, 1, 1, 0);
-			o.transform.parent = outlineList;
-			Car.transform.parent = shapeList;
-			TargetShape.Add (o);
-			ObjShape.Add (Car);
+			outlineSide.GetComponent<Renderer>().material.color = new Color (0, 0, 0, 0);
+			shapeSide.GetComponent<Renderer>().material.color = new Color (1, 1, 1, 0);
+			outlineSide.transform.parent = outlineList;
+			shapeSide.transform.parent = shapeList;
+			TargetShape.Add (outlineSide);
+			ObjShape.Add (shapeSide);
 		}
 		shapeList.Rotate (new Vector3 (0, 0, Random.Range(90, 270)));
 	}
 
 	public void ClearList()
 	{
+		OutlinePoints.Clear ();
 		ShapePoints.Clear ();
-		ShapePoints2.Clear ();
 		TargetShape.Clear ();
 		ObjShape.Clear ();
 		foreach(Transform child in shapeList)
