@@ -51,7 +51,7 @@ public static class Host
 		text.gameObject.AddComponent<score> ();
 	}
 
-	// a button in a menu; "X [N]" in the game: the mouse moved X in each of N frames, then a frame that shows the turn
+	// a button in a menu, clicked in a frame after the menu's start; "X [N]" in the game: the mouse moved X in each of N frames, then a frame that shows the turn
 	public static string Play (string line)
 	{
 		var menu = GameObject.Find ("Menu");
@@ -59,6 +59,7 @@ public static class Host
 			var button = typeof (MenuStart).GetMethod (line, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
 			if (button == null)
 				return "no such button: " + line;
+			Application.Step ();
 			button.Invoke (menu.GetComponent<MenuStart> (), null);
 			Application.Step ();
 			return Screen ();

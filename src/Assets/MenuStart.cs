@@ -1,7 +1,7 @@
 using UnityEngine;
 public class MenuStart : MonoBehaviour {
 
-	AudioSource click = new AudioSource();
+	AudioSource click;
 	GameObject MCamera;
 
 	void Start()
