@@ -7,7 +7,7 @@ public class CameraMovementScript : MonoBehaviour
 	public bool locked = false;
 	float mouseMoved = 0;
 
-	// the mouse moves once a frame; its moves since the last fixed step turn the shape in it
+	// the mouse's moves are summed each frame and turn the shape at the next fixed step
 	void Update ()
 	{
 		mouseMoved += Input.GetAxis ("Mouse X");
