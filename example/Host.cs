@@ -65,11 +65,11 @@ public static class Host
 			return Screen ();
 		}
 		var words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
-		int steps = 1;
-		if (words.Length is 0 or > 2 || !float.TryParse (words[0], out float x) || words.Length == 2 && !int.TryParse (words[1], out steps))
+		int frames = 1;
+		if (words.Length is 0 or > 2 || !float.TryParse (words[0], out float x) || words.Length == 2 && !int.TryParse (words[1], out frames))
 			return "usage: X [N], the mouse moved X along \"Mouse X\" in each of N frames of 0.02 s";
 		Input.axes["Mouse X"] = x;
-		for (int i = 0; i < steps; i++)
+		for (int i = 0; i < frames; i++)
 			Application.Step ();
 		Input.axes["Mouse X"] = 0;
 		Application.Step ();
